@@ -682,8 +682,7 @@ namespace SQLS
 		{
 			using (FolderBrowserDialog dlg = new FolderBrowserDialog()) {
 				// Starts the dialog at the current path only when it exists.
-				DirectoryInfo dir = new DirectoryInfo(this.txtInputPath.Text);
-				if (dir.Exists) {
+				if (Directory.Exists(this.txtInputPath.Text)) {
 					dlg.SelectedPath = this.txtInputPath.Text;
 				}
 				if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
@@ -696,8 +695,7 @@ namespace SQLS
 		{
 			using (FolderBrowserDialog dlg = new FolderBrowserDialog()) {
 				dlg.ShowNewFolderButton = true;
-				DirectoryInfo dir = new DirectoryInfo(this.txtOutputPath.Text);
-				if (dir.Exists) {
+				if (Directory.Exists(this.txtOutputPath.Text)) {
 					dlg.SelectedPath = this.txtOutputPath.Text;
 				}
 				if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
@@ -743,6 +741,8 @@ namespace SQLS
 			object a = this.lstOrdered.Items[this.lstOrdered.SelectedIndex];
 			object b = this.lstOrdered.Items[this.lstOrdered.SelectedIndex - 1];
 			object t = a;
+			bool checkedA = this.lstOrdered.GetItemChecked(this.lstOrdered.SelectedIndex);
+			bool checkedB = this.lstOrdered.GetItemChecked(this.lstOrdered.SelectedIndex - 1);
 
 			a = b;
 			b = t;
@@ -750,6 +750,8 @@ namespace SQLS
 			//reset in list
 			this.lstOrdered.Items[this.lstOrdered.SelectedIndex] = a;
 			this.lstOrdered.Items[this.lstOrdered.SelectedIndex - 1] = b;
+			this.lstOrdered.SetItemChecked(this.lstOrdered.SelectedIndex, checkedB);
+			this.lstOrdered.SetItemChecked(this.lstOrdered.SelectedIndex - 1, checkedA);
 
 			//change selected index
 			this.lstOrdered.SelectedIndex = this.lstOrdered.SelectedIndex - 1;
@@ -766,6 +768,8 @@ namespace SQLS
 			object a = this.lstOrdered.Items[this.lstOrdered.SelectedIndex];
 			object b = this.lstOrdered.Items[this.lstOrdered.SelectedIndex + 1];
 			object t = a;
+			bool checkedA = this.lstOrdered.GetItemChecked(this.lstOrdered.SelectedIndex);
+			bool checkedB = this.lstOrdered.GetItemChecked(this.lstOrdered.SelectedIndex + 1);
 
 			a = b;
 			b = t;
@@ -773,6 +777,8 @@ namespace SQLS
 			//reset in list
 			this.lstOrdered.Items[this.lstOrdered.SelectedIndex] = a;
 			this.lstOrdered.Items[this.lstOrdered.SelectedIndex + 1] = b;
+			this.lstOrdered.SetItemChecked(this.lstOrdered.SelectedIndex, checkedB);
+			this.lstOrdered.SetItemChecked(this.lstOrdered.SelectedIndex + 1, checkedA);
 
 			//change selected index
 			this.lstOrdered.SelectedIndex = this.lstOrdered.SelectedIndex + 1;
@@ -883,6 +889,10 @@ namespace SQLS
 
 		private void btnGetFiles_Click(object sender, System.EventArgs e)
 		{
+			if (Directory.Exists(this.txtInputPath.Text) == false) {
+				MessageBox.Show("Please enter valid input paths!", "SQLS", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
 			//get info
 			DirectoryInfo info = new DirectoryInfo(this.txtInputPath.Text);
 
@@ -891,8 +901,7 @@ namespace SQLS
 
 			//progress bar stuff
 			this.pbProgress.Minimum = 0;
-			// Maximum counts every file in the folder. With prefix ordering, files matching no
-			// pattern are never added, so the bar may not reach the end.
+			// Maximum counts every file in the folder; each is listed once.
 			this.pbProgress.Maximum = info.GetFiles().Count();
 			this.pbProgress.Value = 0;
 			this.pbProgress.Visible = true;
@@ -902,7 +911,7 @@ namespace SQLS
 				//my method order by hierarchy of prefixes and extensions!
 
 				//tables
-				foreach (FileInfo fi in info.GetFileSystemInfos("tbl*.*")) {
+				foreach (FileInfo fi in info.GetFiles("tbl*.*")) {
 					// The first pattern that matches a file decides its place. Later patterns skip
 					// names already listed, so the loop order below is the run order. For example,
 					// tblIndex.idx is listed with the tables, not the indexes. The same Contains
@@ -912,7 +921,7 @@ namespace SQLS
 						this.pbProgress.Value += 1;
 					}
 				}
-				foreach (FileInfo fi in info.GetFileSystemInfos("*.tab")) {
+				foreach (FileInfo fi in info.GetFiles("*.tab")) {
 					if ((!this.lstOrdered.Items.Contains(fi.Name))) {
 						this.lstOrdered.Items.Add(fi.Name);
 						this.pbProgress.Value += 1;
@@ -920,13 +929,13 @@ namespace SQLS
 				}
 
 				//indexes
-				foreach (FileInfo fi in info.GetFileSystemInfos("idx*.*")) {
+				foreach (FileInfo fi in info.GetFiles("idx*.*")) {
 					if ((!this.lstOrdered.Items.Contains(fi.Name))) {
 						this.lstOrdered.Items.Add(fi.Name);
 						this.pbProgress.Value += 1;
 					}
 				}
-				foreach (FileInfo fi in info.GetFileSystemInfos("*.idx")) {
+				foreach (FileInfo fi in info.GetFiles("*.idx")) {
 					if ((!this.lstOrdered.Items.Contains(fi.Name))) {
 						this.lstOrdered.Items.Add(fi.Name);
 						this.pbProgress.Value += 1;
@@ -934,13 +943,13 @@ namespace SQLS
 				}
 
 				//data
-				foreach (FileInfo fi in info.GetFileSystemInfos("data*.*")) {
+				foreach (FileInfo fi in info.GetFiles("data*.*")) {
 					if ((!this.lstOrdered.Items.Contains(fi.Name))) {
 						this.lstOrdered.Items.Add(fi.Name);
 						this.pbProgress.Value += 1;
 					}
 				}
-				foreach (FileInfo fi in info.GetFileSystemInfos("*.dat")) {
+				foreach (FileInfo fi in info.GetFiles("*.dat")) {
 					if ((!this.lstOrdered.Items.Contains(fi.Name))) {
 						this.lstOrdered.Items.Add(fi.Name);
 						this.pbProgress.Value += 1;
@@ -948,13 +957,13 @@ namespace SQLS
 				}
 
 				//functions
-				foreach (FileInfo fi in info.GetFileSystemInfos("fn*.*")) {
+				foreach (FileInfo fi in info.GetFiles("fn*.*")) {
 					if ((!this.lstOrdered.Items.Contains(fi.Name))) {
 						this.lstOrdered.Items.Add(fi.Name);
 						this.pbProgress.Value += 1;
 					}
 				}
-				foreach (FileInfo fi in info.GetFileSystemInfos("*.udf")) {
+				foreach (FileInfo fi in info.GetFiles("*.udf")) {
 					if ((!this.lstOrdered.Items.Contains(fi.Name))) {
 						this.lstOrdered.Items.Add(fi.Name);
 						this.pbProgress.Value += 1;
@@ -962,13 +971,13 @@ namespace SQLS
 				}
 
 				//views
-				foreach (FileInfo fi in info.GetFileSystemInfos("vu*.*")) {
+				foreach (FileInfo fi in info.GetFiles("vu*.*")) {
 					if ((!this.lstOrdered.Items.Contains(fi.Name))) {
 						this.lstOrdered.Items.Add(fi.Name);
 						this.pbProgress.Value += 1;
 					}
 				}
-				foreach (FileInfo fi in info.GetFileSystemInfos("*.viw")) {
+				foreach (FileInfo fi in info.GetFiles("*.viw")) {
 					if ((!this.lstOrdered.Items.Contains(fi.Name))) {
 						this.lstOrdered.Items.Add(fi.Name);
 						this.pbProgress.Value += 1;
@@ -976,13 +985,13 @@ namespace SQLS
 				}
 
 				//stored procedures
-				foreach (FileInfo fi in info.GetFileSystemInfos("sp*.*")) {
+				foreach (FileInfo fi in info.GetFiles("sp*.*")) {
 					if ((!this.lstOrdered.Items.Contains(fi.Name))) {
 						this.lstOrdered.Items.Add(fi.Name);
 						this.pbProgress.Value += 1;
 					}
 				}
-				foreach (FileInfo fi in info.GetFileSystemInfos("*.prc")) {
+				foreach (FileInfo fi in info.GetFiles("*.prc")) {
 					if ((!this.lstOrdered.Items.Contains(fi.Name))) {
 						this.lstOrdered.Items.Add(fi.Name);
 						this.pbProgress.Value += 1;
@@ -990,13 +999,13 @@ namespace SQLS
 				}
 
 				//SQLJob
-				foreach (FileInfo fi in info.GetFileSystemInfos("job*.*")) {
+				foreach (FileInfo fi in info.GetFiles("job*.*")) {
 					if ((!this.lstOrdered.Items.Contains(fi.Name))) {
 						this.lstOrdered.Items.Add(fi.Name);
 						this.pbProgress.Value += 1;
 					}
 				}
-				foreach (FileInfo fi in info.GetFileSystemInfos("*.job")) {
+				foreach (FileInfo fi in info.GetFiles("*.job")) {
 					if ((!this.lstOrdered.Items.Contains(fi.Name))) {
 						this.lstOrdered.Items.Add(fi.Name);
 						this.pbProgress.Value += 1;
@@ -1004,21 +1013,21 @@ namespace SQLS
 				}
 
 				//users/login
-				foreach (FileInfo fi in info.GetFileSystemInfos("*.usr")) {
+				foreach (FileInfo fi in info.GetFiles("*.usr")) {
 					if ((!this.lstOrdered.Items.Contains(fi.Name))) {
 						this.lstOrdered.Items.Add(fi.Name);
 						this.pbProgress.Value += 1;
 					}
 				}
-				foreach (FileInfo fi in info.GetFileSystemInfos("*.lgn")) {
+				foreach (FileInfo fi in info.GetFiles("*.lgn")) {
 					if ((!this.lstOrdered.Items.Contains(fi.Name))) {
 						this.lstOrdered.Items.Add(fi.Name);
 						this.pbProgress.Value += 1;
 					}
 				}
 
-				//users irrespective of dot
-				foreach (FileInfo fi in info.GetFileSystemInfos("x*.*")) {
+				//the rest irrespective of dot
+				foreach (FileInfo fi in info.GetFiles("*.*")) {
 					if ((!this.lstOrdered.Items.Contains(fi.Name))) {
 						this.lstOrdered.Items.Add(fi.Name);
 						this.pbProgress.Value += 1;
@@ -1026,14 +1035,13 @@ namespace SQLS
 				}
 			} else {
 				//no order
-				foreach (FileInfo fi in info.GetFileSystemInfos("*.*")) {
+				foreach (FileInfo fi in info.GetFiles("*.*")) {
 					if ((!this.lstOrdered.Items.Contains(fi.Name))) {
 						this.lstOrdered.Items.Add(fi.Name);
 						this.pbProgress.Value += 1;
 					}
 				}
 			}
-			// An empty list also follows when the folder holds files but none match a pattern.
 			if (this.lstOrdered.Items.Count == 0) {
 				MessageBox.Show("No items found!");
 			}
@@ -1047,7 +1055,8 @@ namespace SQLS
 				MessageBox.Show("Please enter a Database name and a Server name!", "SQLS", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return;
 			}
-			if (Directory.Exists(this.txtInputPath.Text) == false) {
+			// An empty output path could not be created below, so it is refused with the input path.
+			if (Directory.Exists(this.txtInputPath.Text) == false || (this.chkUseInput.Checked == false && this.txtOutputPath.Text == "")) {
 				MessageBox.Show("Please enter valid input paths!", "SQLS", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return;
 			}
@@ -1071,7 +1080,7 @@ namespace SQLS
 			// even if chkDel were somehow still ticked.
 			if ((this.chkDel.Checked && this.chkUseInput.Checked == false)) {
 				DirectoryInfo di = new DirectoryInfo(this.txtOutputPath.Text);
-				foreach (FileInfo fi in di.GetFileSystemInfos()) {
+				foreach (FileInfo fi in di.GetFiles()) {
 					fi.Delete();
 				}
 			}
@@ -1087,7 +1096,7 @@ namespace SQLS
 			// database. For change 0123 and database Sales this gives 0123Sales-ERROR.txt, beside
 			// 0123-Sales-IMP.bat. It is a bare relative name, so the log lands in whatever folder
 			// the batch file is run from.
-			string errorlog = this.txtChangeNo.Text + this.txtDatabase.Text + "-ERROR.txt";
+			string errorlog = "\"" + this.txtChangeNo.Text + this.txtDatabase.Text + "-ERROR.txt\"";
 			using (StreamWriter sw = new StreamWriter(strPath)) {
 				//write out generic impl script
 				sw.WriteLine("@ECHO OFF");
@@ -1100,9 +1109,9 @@ namespace SQLS
 						// echoed header shows NONE.
 						this.txtChangeNo.Text = "NONE";
 					}
-					sw.WriteLine("ECHO Implementation Script for OVSC:" + this.txtChangeNo.Text);
-					sw.WriteLine("ECHO " + this.txtDescription.Text);
-					sw.WriteLine("ECHO Server: " + this.txtServer.Text + " Database: " + this.txtDatabase.Text);
+					sw.WriteLine("ECHO Implementation Script for OVSC:" + EscapeEcho(this.txtChangeNo.Text));
+					sw.WriteLine("ECHO " + EscapeEcho(this.txtDescription.Text));
+					sw.WriteLine("ECHO Server: " + EscapeEcho(this.txtServer.Text) + " Database: " + EscapeEcho(this.txtDatabase.Text));
 					sw.WriteLine("ECHO If incorrect please press CTRL+C now!");
 					sw.WriteLine("pause");
 					sw.WriteLine();
@@ -1120,9 +1129,9 @@ namespace SQLS
 							// return an error code when a script fails.
 							strCommand = "osql -E -S #SERVER -d #DATABASE -n -m-1 -b -i #INPUT >> #OUTPUT";
 						} else {
-							// sqlcmd also uses Windows authentication. -m-1 keeps every message in
-							// the redirected output.
-							strCommand = "sqlcmd -E -S #SERVER -d #DATABASE -i #INPUT -r1 -m-1 >> #OUTPUT";
+							// sqlcmd also uses Windows authentication. -m-1 keeps every message, and
+							// 2>&1 sends the errors that -r1 writes to stderr into the redirected output.
+							strCommand = "sqlcmd -E -S #SERVER -d #DATABASE -i #INPUT -r1 -m-1 >> #OUTPUT 2>&1";
 						}
 						// Quotes are stripped from the server and database before wrapping them in
 						// quotes, so a typed quote cannot end the quoted argument early.
@@ -1145,7 +1154,7 @@ namespace SQLS
 						// running without the log redirection.
 						sw.WriteLine("echo " + strCommand.Substring(0, strCommand.IndexOf(">>")));
 						sw.WriteLine("echo ************************************** >> " + errorlog);
-						sw.WriteLine("echo " + file + " >> " + errorlog);
+						sw.WriteLine("echo " + EscapeEcho(file) + " >> " + errorlog);
 						sw.WriteLine("echo ************************************** >> " + errorlog);
 						sw.WriteLine(strCommand);
 						sw.WriteLine();
@@ -1165,6 +1174,13 @@ namespace SQLS
 			}
 			this.pbProgress.Visible = false;
 			MessageBox.Show("Generated: \r\n" + strPath);
+		}
+
+		// Escapes what cmd.exe would read as a command separator, redirection or variable, so ECHO
+		// prints the text as typed.
+		private static string EscapeEcho(string text)
+		{
+			return text.Replace("^", "^^").Replace("&", "^&").Replace("|", "^|").Replace("<", "^<").Replace(">", "^>").Replace("%", "%%");
 		}
 
 		private void chkUseInput_CheckedChanged(object sender, System.EventArgs e)

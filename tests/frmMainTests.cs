@@ -81,24 +81,27 @@ namespace SQLS.Tests
 		}
 
 		[Fact]
-		public void GetFiles_lists_files_in_category_order_and_leaves_out_the_rest()
+		public void GetFiles_lists_files_in_category_order_then_the_rest_and_skips_folders()
 		{
 			Assert.StartsWith("SQLS v", this.form.Text);
-			string[] ordered = { "tblA.sql", "a.tab", "idxA.sql", "b.idx", "dataA.sql", "c.dat", "fnA.sql", "d.udf", "vuA.sql", "e.viw", "spA.sql", "f.prc", "jobA.sql", "g.job", "h.usr", "i.lgn", "xA.sql" };
-			this.Scripts(ordered.Reverse().Concat(new[] { "readme.txt" }).ToArray());
+			string[] ordered = { "tblA.sql", "a.tab", "idxA.sql", "b.idx", "dataA.sql", "c.dat", "fnA.sql", "d.udf", "vuA.sql", "e.viw", "spA.sql", "f.prc", "jobA.sql", "g.job", "h.usr", "i.lgn", "readme.txt" };
+			this.Scripts(ordered.Reverse().ToArray());
+			Directory.CreateDirectory(Path.Combine(this.input, "tblOld.bak"));
 			Assert.Null(Click(this.form.btnGetFiles));
 			Assert.Equal(ordered, this.Listed());
 
 			this.form.chkPrefixes.Checked = false;
 			Click(this.form.btnGetFiles);
-			Assert.Equal(ordered.Concat(new[] { "readme.txt" }).OrderBy(n => n), this.Listed().OrderBy(n => n));
+			Assert.Equal(ordered.OrderBy(n => n), this.Listed().OrderBy(n => n));
 		}
 
 		[Fact]
-		public void GetFiles_on_an_empty_folder_shows_no_items_found()
+		public void GetFiles_on_an_empty_or_missing_folder_says_so()
 		{
 			Assert.Equal("No items found!", Click(this.form.btnGetFiles));
 			Assert.Empty(this.form.lstOrdered.Items);
+			this.form.txtInputPath.Text = Path.Combine(this.input, "missing");
+			Assert.Equal("Please enter valid input paths!", Click(this.form.btnGetFiles));
 		}
 
 		[Fact]
@@ -118,17 +121,21 @@ namespace SQLS.Tests
 		{
 			this.Scripts("tblA.sql", "idxA.sql", "spA.sql");
 			Click(this.form.btnGetFiles);
+			this.form.lstOrdered.SetItemChecked(1, true);
 			this.form.lstOrdered.SelectedIndex = 1;
 			Click(this.form.btnUp);
 			Assert.Equal(new[] { "idxA.sql", "tblA.sql", "spA.sql" }, this.Listed());
+			Assert.Equal(new[] { 0 }, this.form.lstOrdered.CheckedIndices.Cast<int>());
 			Assert.Equal(0, this.form.lstOrdered.SelectedIndex);
 			Click(this.form.btnUp);
 			Assert.Equal(new[] { "idxA.sql", "tblA.sql", "spA.sql" }, this.Listed());
 
+			this.form.lstOrdered.SetItemChecked(2, true);
 			this.form.lstOrdered.SelectedIndex = 1;
 			Click(this.form.btnDown);
 			Assert.Equal(new[] { "idxA.sql", "spA.sql", "tblA.sql" }, this.Listed());
 			Assert.Equal(2, this.form.lstOrdered.SelectedIndex);
+			Assert.Equal(new[] { 0, 1 }, this.form.lstOrdered.CheckedIndices.Cast<int>());
 			Click(this.form.btnDown);
 			Assert.Equal(new[] { "idxA.sql", "spA.sql", "tblA.sql" }, this.Listed());
 		}
@@ -138,10 +145,12 @@ namespace SQLS.Tests
 		{
 			this.Scripts("tblA.sql", "spA.sql", "vuA.sql");
 			File.WriteAllText(Path.Combine(this.output, "old.sql"), "stale");
+			Directory.CreateDirectory(Path.Combine(this.output, "archive"));
 			Click(this.form.btnGetFiles);
 			this.form.lstOrdered.SetItemChecked(0, true);
 			this.form.lstOrdered.SetItemChecked(2, true);
 			this.form.txtChangeNo.Text = "0123";
+			this.form.txtDescription.Text = "Tables & procs | 50% <done>";
 			this.form.txtServer.Text = "srv";
 			this.form.txtDatabase.Text = "Sales";
 			this.form.chkDel.Checked = true;
@@ -150,10 +159,12 @@ namespace SQLS.Tests
 
 			string[] lines = File.ReadAllLines(bat);
 			Assert.Contains("ECHO Implementation Script for OVSC:0123", lines);
-			Assert.Contains("osql -E -S \"srv\" -d \"Sales\" -n -m-1 -b -i \"tblA.sql\" >> 0123Sales-ERROR.txt", lines);
-			Assert.Contains("osql -E -S \"srv\" -d \"Sales\" -n -m-1 -b -i \"spA.sql\" >> 0123Sales-ERROR.txt", lines);
+			Assert.Contains("ECHO Tables ^& procs ^| 50%% ^<done^>", lines);
+			Assert.Contains("osql -E -S \"srv\" -d \"Sales\" -n -m-1 -b -i \"tblA.sql\" >> \"0123Sales-ERROR.txt\"", lines);
+			Assert.Contains("osql -E -S \"srv\" -d \"Sales\" -n -m-1 -b -i \"spA.sql\" >> \"0123Sales-ERROR.txt\"", lines);
 			Assert.Equal(2, lines.Count(l => l.StartsWith("osql ")));
 			Assert.Equal("pause", lines.Last());
+			Assert.True(Directory.Exists(Path.Combine(this.output, "archive")));
 			Assert.Equal(new[] { "0123-Sales-IMP.bat", "spA.sql", "tblA.sql" }, Directory.GetFiles(this.output).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal));
 			Assert.Equal(File.ReadAllText(Path.Combine(this.input, "spA.sql")), File.ReadAllText(Path.Combine(this.output, "spA.sql")));
 		}
@@ -178,15 +189,15 @@ namespace SQLS.Tests
 				"@ECHO OFF",
 				"",
 				"echo sqlcmd -E -S \"srv\" -d \"Sales\" -i \"spA.sql\" -r1 -m-1 ",
-				"echo ************************************** >> 7Sales-ERROR.txt",
-				"echo spA.sql >> 7Sales-ERROR.txt",
-				"echo ************************************** >> 7Sales-ERROR.txt",
-				"sqlcmd -E -S \"srv\" -d \"Sales\" -i \"spA.sql\" -r1 -m-1 >> 7Sales-ERROR.txt",
+				"echo ************************************** >> \"7Sales-ERROR.txt\"",
+				"echo spA.sql >> \"7Sales-ERROR.txt\"",
+				"echo ************************************** >> \"7Sales-ERROR.txt\"",
+				"sqlcmd -E -S \"srv\" -d \"Sales\" -i \"spA.sql\" -r1 -m-1 >> \"7Sales-ERROR.txt\" 2>&1",
 				"" }, lines);
 		}
 
 		[Fact]
-		public void Generate_refuses_an_empty_server_or_database()
+		public void Generate_refuses_an_empty_server_database_or_output_path()
 		{
 			this.Scripts("tblA.sql");
 			Click(this.form.btnGetFiles);
@@ -195,6 +206,9 @@ namespace SQLS.Tests
 			this.form.txtServer.Text = "srv";
 			this.form.txtDatabase.Text = "";
 			Assert.Equal("Please enter a Database name and a Server name!", Click(this.form.btnGenerate));
+			this.form.txtDatabase.Text = "Sales";
+			this.form.txtOutputPath.Text = "";
+			Assert.Equal("Please enter valid input paths!", Click(this.form.btnGenerate));
 			Assert.Empty(Directory.GetFiles(this.output));
 			Assert.Single(Directory.GetFiles(this.input));
 		}
