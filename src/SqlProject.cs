@@ -48,9 +48,8 @@ namespace SQLS
 				// A null assignment is ignored and keeps the current list; any other array
 				// replaces the list's contents.
 				if (value == null) return;
-				SQLFile[] files = (SQLFile[])value;
 				_SQLFiles.Clear();
-				foreach (SQLFile File in files) _SQLFiles.Add(File);
+				foreach (SQLFile File in value) _SQLFiles.Add(File);
 			}
 		}
 		public int AddItem(SQLFile SQLFile)

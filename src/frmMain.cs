@@ -740,16 +740,12 @@ namespace SQLS
 			//swap table names
 			object a = this.lstOrdered.Items[this.lstOrdered.SelectedIndex];
 			object b = this.lstOrdered.Items[this.lstOrdered.SelectedIndex - 1];
-			object t = a;
 			bool checkedA = this.lstOrdered.GetItemChecked(this.lstOrdered.SelectedIndex);
 			bool checkedB = this.lstOrdered.GetItemChecked(this.lstOrdered.SelectedIndex - 1);
 
-			a = b;
-			b = t;
-
 			//reset in list
-			this.lstOrdered.Items[this.lstOrdered.SelectedIndex] = a;
-			this.lstOrdered.Items[this.lstOrdered.SelectedIndex - 1] = b;
+			this.lstOrdered.Items[this.lstOrdered.SelectedIndex] = b;
+			this.lstOrdered.Items[this.lstOrdered.SelectedIndex - 1] = a;
 			this.lstOrdered.SetItemChecked(this.lstOrdered.SelectedIndex, checkedB);
 			this.lstOrdered.SetItemChecked(this.lstOrdered.SelectedIndex - 1, checkedA);
 
@@ -767,16 +763,12 @@ namespace SQLS
 			//swap table names
 			object a = this.lstOrdered.Items[this.lstOrdered.SelectedIndex];
 			object b = this.lstOrdered.Items[this.lstOrdered.SelectedIndex + 1];
-			object t = a;
 			bool checkedA = this.lstOrdered.GetItemChecked(this.lstOrdered.SelectedIndex);
 			bool checkedB = this.lstOrdered.GetItemChecked(this.lstOrdered.SelectedIndex + 1);
 
-			a = b;
-			b = t;
-
 			//reset in list
-			this.lstOrdered.Items[this.lstOrdered.SelectedIndex] = a;
-			this.lstOrdered.Items[this.lstOrdered.SelectedIndex + 1] = b;
+			this.lstOrdered.Items[this.lstOrdered.SelectedIndex] = b;
+			this.lstOrdered.Items[this.lstOrdered.SelectedIndex + 1] = a;
 			this.lstOrdered.SetItemChecked(this.lstOrdered.SelectedIndex, checkedB);
 			this.lstOrdered.SetItemChecked(this.lstOrdered.SelectedIndex + 1, checkedA);
 
